@@ -141,8 +141,9 @@ namespace UnityEngine
             {
                 string[] m = messages.Dequeue();
                 GameObject target = objects.LastOrDefault(o => o.name == m[0]);
-                foreach (MonoBehaviour c in target?.components.ToList() ?? new List<MonoBehaviour>())
-                    Call(c, m[1], m[2]);
+                if (target != null)
+                    foreach (MonoBehaviour c in target.components.ToList())
+                        Call(c, m[1], m[2]);
             }
             foreach (Coroutine c in coroutines.ToList())
                 if (coroutines.Contains(c) && time >= c.resumeAt)
